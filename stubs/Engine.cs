@@ -56,14 +56,14 @@ namespace UnityEngine
 			Input.down = new HashSet<KeyCode>(held.Where(k => !Input.held.Contains(k)));
 			Input.held = new HashSet<KeyCode>(held);
 
-			foreach (Behaviour b in Running(started: false).Where(b => IsRunning(b, false)))
+			foreach (Behaviour b in Behaviours().Where(b => IsRunning(b, started: false)))
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
 			SendTriggers();
-			foreach (Behaviour b in Running(started: true).Where(b => IsRunning(b, true))) Call(b, "Update");
-			foreach (Animator animator in Running(started: true).OfType<Animator>())
+			foreach (Behaviour b in Behaviours().Where(b => IsRunning(b, started: true))) Call(b, "Update");
+			foreach (Animator animator in Behaviours().OfType<Animator>().Where(a => IsRunning(a, started: true)))
 			{
 				float before = animator.time;
 				animator.time += Time.deltaTime;
@@ -98,12 +98,10 @@ namespace UnityEngine
 			return new[] { root }.Concat(root.transform.children.SelectMany(c => Hierarchy(c.gameObject)));
 		}
 
-		/// <summary>Enabled behaviours of active objects, taken at the moment of the call.</summary>
-		static List<Behaviour> Running(bool started)
-		{
-			return objects.SelectMany(o => o.components.OfType<Behaviour>()).Where(b => IsRunning(b, started)).ToList();
-		}
+		/// <summary>The behaviours of the scene at the moment of the call; objects made later wait for the next frame.</summary>
+		static List<Behaviour> Behaviours() => objects.SelectMany(o => o.components.OfType<Behaviour>()).ToList();
 
+		/// <summary>Enabled, on an active object, and started or not; checked again just before each call.</summary>
 		static bool IsRunning(Behaviour b, bool started) => b.enabled && b.started == started && b.gameObject.activeInHierarchy;
 
 		/// <summary>

@@ -1,6 +1,5 @@
 // A plain stand-in for Unity's object model (Object, GameObject, Component, Transform, Behaviour,
 // MonoBehaviour): only what the scripts under src/ call, so that they build and run without Unity.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,13 +9,14 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		/// <summary>A live copy of original, its children and its components, placed at position.</summary>
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = Engine.Clone(original as GameObject, null);
+			GameObject clone = Engine.Clone(original, null);
 			clone.name = original.name + "(Clone)";
 			clone.transform.position = position;
 			clone.transform.localRotation = rotation;
-			return clone as T;
+			return clone;
 		}
 
 		/// <summary>Removes the object at the end of the frame, as Unity does.</summary>

@@ -57,10 +57,18 @@ public class GameTests
 		}
 	}
 
-	static void AssertWave(BulletScript shot, float height, float speed)
+	/// <summary>Both players' shots at index, fired in one frame: mirrored angles, the same height and speed.</summary>
+	(BulletScript, BulletScript) AssertShots(int index, float p1Angle, float height, float speed)
 	{
-		Assert.Equal(height, shot.ampModifier, 4);
-		Assert.Equal(speed, shot.xModifier, 4);
+		BulletScript p1Shot = gun.p1BulletList[index].GetComponent<BulletScript>();
+		BulletScript p2Shot = gun.p2BulletList[index].GetComponent<BulletScript>();
+		Assert.Equal((p1Angle, 360 - p1Angle), (p1Shot.p1gunAngle, p2Shot.p2gunAngle));
+		foreach (BulletScript shot in new[] { p1Shot, p2Shot })
+		{
+			Assert.Equal(height, shot.ampModifier, 4);
+			Assert.Equal(speed, shot.xModifier, 4);
+		}
+		return (p1Shot, p2Shot);
 	}
 
 	static T Find<T>(string tag) => GameObject.FindWithTag(tag).GetComponent<T>();
@@ -232,11 +240,7 @@ public class GameTests
 		PressAt(43, KeyCode.S, KeyCode.UpArrow);
 		Assert.Equal(gun.p1Spawn.transform.position.x, gun.p1BulletList[0].transform.position.x);
 		Play(1);
-		BulletScript p1Shot = gun.p1BulletList[0].GetComponent<BulletScript>();
-		BulletScript p2Shot = gun.p2BulletList[0].GetComponent<BulletScript>();
-		Assert.Equal((45f, 315f), (p1Shot.p1gunAngle, p2Shot.p2gunAngle));
-		AssertWave(p1Shot, 1.5f, 0.06f);
-		AssertWave(p2Shot, 1.5f, 0.06f);
+		(BulletScript p1Shot, BulletScript p2Shot) = AssertShots(0, 45, 1.5f, 0.06f);
 
 		Play(12);
 		Assert.False(p1Shot.GetComponentInChildren<BoxCollider2D>().enabled);
@@ -255,19 +259,10 @@ public class GameTests
 		StartMatch();
 		PressAt(87, KeyCode.S, KeyCode.UpArrow);
 		Play(1);
-		BulletScript p1Steep = gun.p1BulletList[0].GetComponent<BulletScript>();
-		BulletScript p2Steep = gun.p2BulletList[0].GetComponent<BulletScript>();
-		Assert.Equal((89f, 271f), (p1Steep.p1gunAngle, p2Steep.p2gunAngle));
-		AssertWave(p1Steep, 2f, 0.01f);
-		AssertWave(p2Steep, 2f, 0.01f);
-
+		AssertShots(0, 89, 2f, 0.01f);
 		PressAt(3, KeyCode.S, KeyCode.UpArrow);
 		Play(1);
-		BulletScript p1Flat = gun.p1BulletList[1].GetComponent<BulletScript>();
-		BulletScript p2Flat = gun.p2BulletList[1].GetComponent<BulletScript>();
-		Assert.Equal((1f, 359f), (p1Flat.p1gunAngle, p2Flat.p2gunAngle));
-		AssertWave(p1Flat, 1.1f, 0.1f);
-		AssertWave(p2Flat, 1.1f, 0.1f);
+		AssertShots(1, 1, 1.1f, 0.1f);
 	}
 
 	[Fact]
