@@ -118,15 +118,19 @@ public class HealthManagerScript : MonoBehaviour
             }
 
             // A winner who still has all five pips gets the perfect screen instead of the normal
-            // win screen.
+            // win screen. If the other player is down too, nobody wins and no win screen shows.
             isTimerActive = true;
             if(p2Health == 5)
             {
                 menuScript.menuState = MENU.P2PERFECT;
             }
-            else if(p2Health < 5)
+            else if(p2Health < 5 && p2Health > 0)
             {
                 menuScript.menuState = MENU.P2WIN;
+            }
+            else
+            {
+                menuScript.menuState = MENU.GAME;
             }
             
         }
@@ -187,9 +191,13 @@ public class HealthManagerScript : MonoBehaviour
             {
                 menuScript.menuState = MENU.P1PERFECT;
             }
-            else if(p1Health < 5)
+            else if(p1Health < 5 && p1Health > 0)
             {
                 menuScript.menuState = MENU.P1WIN;
+            }
+            else
+            {
+                menuScript.menuState = MENU.GAME;
             }
         }
         randClip = Random.Range(1, 4);
