@@ -64,13 +64,13 @@ public class BulletScript : MonoBehaviour
         {
             p1weightCounter = 0;
             p1gunAngle = Mathf.RoundToInt(p1gunPivot.transform.eulerAngles.z);
-            // 0 and 90 are nudged inward so each angle lands inside one of the 8-degree buckets
-            // the loop tests.
+            // 0 and 90 are nudged inward, as is 91 from a sweep that overshoots its limit by one
+            // step, so each angle lands inside one of the 8-degree buckets the loop tests.
             if(p1gunAngle == 0)
             {
                 p1gunAngle = 1;
             }
-            if (p1gunAngle == 90) //To prevent 1 from being called when p1gun = 90.
+            if (p1gunAngle >= 90) //To prevent 1 from being called when p1gun >= 90.
             {
                 p1gunAngle = 89;
             }
@@ -103,7 +103,7 @@ public class BulletScript : MonoBehaviour
         {
             p2weightCounter = 0;
             p2gunAngle = Mathf.RoundToInt(p2gunPivot.transform.eulerAngles.z);
-            if (p2gunAngle == 270)
+            if (p2gunAngle <= 270)
             {
                 p2gunAngle = 271;
             }
