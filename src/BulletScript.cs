@@ -166,6 +166,7 @@ public class BulletScript : MonoBehaviour
             {
                 trailParticleSystem.Pause();
                 x = x * -1;
+                transform.position = new Vector2(x, ampModifier * Mathf.Sin(y*periodModifier));
                 trailParticleSystem.Play();
             }
         }
@@ -175,6 +176,7 @@ public class BulletScript : MonoBehaviour
             {
                 trailParticleSystem.Pause();
                 x = x * -1;
+                transform.position = new Vector2(x, ampModifier * Mathf.Sin(y*periodModifier));
                 trailParticleSystem.Play();
             }
         }
