@@ -34,7 +34,7 @@ public class BulletHitboxScript : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Player1")
+        if (other.tag == "Player1")
         {
             healthManagerScript.P1Hurt();
             sparkManagerScript.SpawnSpark(transform.parent.position, transform.parent.gameObject.GetComponent<BulletScript>().isP1Bullet);
@@ -50,7 +50,7 @@ public class BulletHitboxScript : MonoBehaviour
             }
             Destroy(transform.parent.gameObject);
         }
-        else if (other.GetComponent<Collider2D>().tag == "Player2")
+        else if (other.tag == "Player2")
         {
             healthManagerScript.P2Hurt();
             sparkManagerScript.SpawnSpark(transform.parent.position, transform.parent.gameObject.GetComponent<BulletScript>().isP1Bullet);
@@ -64,7 +64,7 @@ public class BulletHitboxScript : MonoBehaviour
             }
             Destroy(transform.parent.gameObject);
         }
-        else if(other.GetComponent<Collider2D>().tag == "Bullet") //If a bullet hits a bullet
+        else if(other.tag == "Bullet") //If a bullet hits a bullet
         {
             // Both bullets get this callback; only opposing-player pairs react, so two bullets
             // from the same player pass through each other.

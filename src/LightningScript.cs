@@ -62,11 +62,11 @@ public class LightningScript : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Player1")
+        if (other.tag == "Player1")
         {
             healthManagerScript.P1Hurt();
         }
-        else if (other.GetComponent<Collider2D>().tag == "Player2")
+        else if (other.tag == "Player2")
         {
             healthManagerScript.P2Hurt();
         }
