@@ -16,7 +16,7 @@ public class BackgroundMusicPlayerScript : MonoBehaviour
         audioSource = this.GetComponent<AudioSource>();
     }
 
-    // Update is called once per framep.
+    // Update is called once per frame.
     void Update()
     {
         

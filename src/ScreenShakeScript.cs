@@ -38,8 +38,8 @@ public class ScreenShakeScript : MonoBehaviour
 			if (shakeTimer >= shakeDuration) {
 				isShaking = false;
 				shakeTimer = 0.0f;
-				// The rest position is fixed, so the camera must be meant to sit at (0, 0, -10);
-				// any other start position is lost after a shake.
+				// The camera rests at (0, 0, -10), so a shake always ends there, whatever the
+				// position before it.
 				transform.position = new Vector3(0, 0, -10);
 			}
 		}
